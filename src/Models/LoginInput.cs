@@ -1,0 +1,3 @@
+namespace Core.Desktop.Models;
+
+public record LoginInput(string? Tenant, string Email, string Password, string? TwoFactorCode);
